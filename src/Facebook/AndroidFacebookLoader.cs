@@ -1,4 +1,3 @@
-using FB;
 using Facebook;
 
 namespace Facebook

@@ -1,7 +1,6 @@
 namespace Facebook
 {
 
-    using FB;
 	
 	/// <summary>
 	/// Load the editor wrapper of the Facebook SDK.

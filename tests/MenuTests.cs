@@ -1,0 +1,15 @@
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void StartShowsTheMenuWithTheSavedHighScore()
+    {
+        Game.Start("High Score=42");
+        string szScreen = Game.Show();
+        Assert.Contains("button (64, 288, 180, 90) PLAY", szScreen);
+        Assert.Contains(" HOW TO PLAY", szScreen);
+        Assert.Contains(" GOODIES", szScreen);
+        Assert.Contains("label (64, 640, 100, 100) HI SCORE: 42", szScreen);
+    }
+}
