@@ -156,6 +156,10 @@ namespace GameLogic
             PowerUpsRect.y = GoodiesRect.y + GoodiesRect.height;
             PowerUpsRect.width = Sizes.x;
             PowerUpsRect.height = Sizes.y;
+            if (GUI.Button(PowerUpsRect, "POWER UPS", PowerUpsStyle))
+            {
+                m_ReturnState = StateTypes.PowerUpsState;
+            }
 
             // Sits one ninth of the height above the bottom. Its fixed 100x100 rect does not scale
             // with the font, and Sizes computed below is not applied to it.

@@ -109,7 +109,7 @@ namespace GameLogic
             GUI.DrawTexture(BuyRect, m_ButtonBorder);
             if (GUI.Button(BuyRect, "Buy", PowerUpCostStyle))
             {
-
+                BuyPowerUp(0);
             }
 
             // Second row, at 40% of the height. It indexes PowerUpsList.m_PowerUps[1], so that
@@ -142,7 +142,7 @@ namespace GameLogic
             BuyRect.height = BuySize.y;
             if (GUI.Button(BuyRect, "Buy", PowerUpCostStyle))
             {
-
+                BuyPowerUp(1);
             }
 
             // Third row, at 60% of the height, using m_PowerUps[2]. Fewer than three power-ups
@@ -170,7 +170,22 @@ namespace GameLogic
             BuySize = PowerUpCostStyle.CalcSize(new GUIContent("Buy"));
             if (GUI.Button(new Rect { x = SpikeIconRect.x + SpikeIconRect.width + (Screen.width / 10.0f), y = Screen.height * 0.6f, width = BuySize.x, height = BuySize.y }, "Buy", PowerUpCostStyle))
             {
+                BuyPowerUp(2);
+            }
+        }
 
+        /// <summary>
+        /// Takes the power-up's cost from the spikes collected and adds one to its inventory;
+        /// with too few spikes nothing changes.
+        /// </summary>
+        void BuyPowerUp(int nIndex)
+        {
+            PowerUp powerUp = PowerUpsList.m_PowerUps[nIndex];
+            if (SpikeStrikeGlobals.m_nSpikesCollected >= powerUp.m_nCost)
+            {
+                SpikeStrikeGlobals.m_nSpikesCollected -= powerUp.m_nCost;
+                ++powerUp.m_nNumInInventory;
+                PowerUpsList.SavePowerUp(powerUp);
             }
         }
 
