@@ -46,6 +46,54 @@ static class Game
         return Run("show");
     }
 
+    public static int Hearts()
+    {
+        return Show().Split('\n').Count(l => l.StartsWith("texture") && l.EndsWith(") Heart"));
+    }
+
+    public static Player Player()
+    {
+        return UnityEngine.Object.FindObjectsOfType<Player>()[0];
+    }
+
+    /// <summary>
+    /// Runs frames in a run, moving aside each spike that falls over the player, until the
+    /// condition holds or nMaxFrames have run; tells whether it holds.
+    /// </summary>
+    public static bool Dodge(Func<bool> until, int nMaxFrames = 5000)
+    {
+        for (int i = 0; i < nMaxFrames && !until(); i++)
+        {
+            Run("frames 1");
+            float fPlayerX = Player().transform.position.x;
+            foreach (Spike spike in UnityEngine.Object.FindObjectsOfType<Spike>().Where(s => Math.Abs(s.transform.position.x - fPlayerX) < 1.5f))
+                spike.transform.position = new Vector3(fPlayerX > 0f ? fPlayerX - 4f : fPlayerX + 4f, spike.transform.position.y);
+        }
+        return until();
+    }
+
+    /// <summary>
+    /// Waits for a new spike at the top, puts its tip into the player's box and runs the frame
+    /// in which it hits; returns what that frame printed.
+    /// </summary>
+    public static string Hit()
+    {
+        Func<Spike> newSpike = () => UnityEngine.Object.FindObjectsOfType<Spike>().FirstOrDefault(s => s.transform.position.y > 4f);
+        Assert.True(Dodge(() => newSpike() != null));
+        Vector3 player = Player().transform.position;
+        newSpike().transform.position = new Vector3(player.x, player.y + 1f);
+        return Run("frames 1");
+    }
+
+    /// <summary>
+    /// Dodges until the named object has started to fall from the top, and returns it.
+    /// </summary>
+    public static Transform Falling(string szName)
+    {
+        Assert.True(Dodge(() => GameObject.Find(szName) != null && GameObject.Find(szName).transform.position.y > 4f));
+        return GameObject.Find(szName).transform;
+    }
+
     public static string Prefs()
     {
         return File.ReadAllText(s_szPrefsPath);

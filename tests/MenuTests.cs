@@ -13,3 +13,18 @@ public class MenuTests
         Assert.Contains("label (64, 640, 100, 100) HI SCORE: 42", szScreen);
     }
 }
+
+public class HowToPlayTests
+{
+    [Fact]
+    public void HowToPlayShowsItsTextAndBackOrEscapeReturns()
+    {
+        Game.Start();
+        Game.Run("click HOW TO PLAY", "frames 1");
+        Assert.Contains(") HOW TO PLAY\\nMove: Touch LEFT and RIGHT sides of screen\\nAvoid spikes!", Game.Show());
+        Game.Run("click back", "frames 1");
+        Assert.Contains(") PLAY", Game.Show());
+        Game.Run("click HOW TO PLAY", "frames 1", "key Escape");
+        Assert.Contains(") PLAY", Game.Show());
+    }
+}

@@ -20,8 +20,8 @@ namespace GameLogic
 		{
 			m_Goodies = new List<Goodie>();
 			
-			// Weights sum to 319 (11*20 + 3*10 + 4*5 + 2 + 5*1), so a weight-20 goodie drops about
-			// 6.3% of the time and a weight-1 goodie about 0.3%.
+			// Weights sum to 277 (11*20 + 3*10 + 4*5 + 2 + 5*1), so a weight-20 goodie drops about
+			// 7.2% of the time and a weight-1 goodie about 0.4%.
 			m_Goodies.Add(new Goodie("Participation Award", "A generic trophy that every kid gets and means nothing.", 20, string.Empty, "icon_participation", "High"));
 			m_Goodies.Add(new Goodie("Battery", "The battery in your device makes this game possible. Be thankful for batteries.", 20, string.Empty, "icon_battery", "High"));
 			m_Goodies.Add(new Goodie("Shark Tooth", "Not quite as pointy as a spike, but still pretty pointy.", 20, string.Empty, "icon_shark_tooth", "High"));
