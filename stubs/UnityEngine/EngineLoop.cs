@@ -50,7 +50,7 @@ namespace UnityEngine
         {
             if (m_bQuit)
                 return;
-            List<MonoBehaviour> behaviours = m_Objects.SelectMany(o => o.m_Components).OfType<MonoBehaviour>().ToList();
+            MonoBehaviour[] behaviours = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.m_bStarted))
             {
                 behaviour.m_bStarted = true;
@@ -113,7 +113,7 @@ namespace UnityEngine
         /// </summary>
         public static void Send(string szMessage, object value)
         {
-            foreach (MonoBehaviour behaviour in m_Objects.SelectMany(o => o.m_Components).OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
                 behaviour.SendMessage(szMessage, value);
         }
 
