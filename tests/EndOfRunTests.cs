@@ -42,9 +42,7 @@ public class EndOfRunTests
     {
         Game.Start();
         Game.Run("click PLAY", "frames 1");
-        Transform box = Game.Falling("GoodieBox");
-        box.position = new Vector3(Game.Player().transform.position.x, box.position.y);
-        Assert.True(Game.Dodge(() => GoodiesList.m_Goodies.Exists(g => g.m_nNumObtained == 1)));
+        Game.CatchGoodie();
         Die();
         Game.Run("frames 150");
         Assert.Contains(") You found 1 goodie!", Game.Show());

@@ -94,6 +94,16 @@ static class Game
         return GameObject.Find(szName).transform;
     }
 
+    /// <summary>
+    /// Waits for the goodie box, puts it over the player and dodges until the player catches it.
+    /// </summary>
+    public static void CatchGoodie()
+    {
+        Transform box = Falling("GoodieBox");
+        box.position = new Vector3(Player().transform.position.x, box.position.y);
+        Assert.True(Dodge(() => GoodiesList.m_Goodies.Exists(g => g.m_nNumObtained == 1)));
+    }
+
     public static string Prefs()
     {
         return File.ReadAllText(s_szPrefsPath);

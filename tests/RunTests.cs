@@ -50,9 +50,7 @@ public class RunTests
         Assert.Contains("audio clip health", Game.Run("frames 1"));
         Assert.Equal(3, Game.Hearts());
 
-        Transform box = Game.Falling("GoodieBox");
-        box.position = new Vector3(Game.Player().transform.position.x, box.position.y);
-        Assert.True(Game.Dodge(() => GoodiesList.m_Goodies.Exists(g => g.m_nNumObtained == 1)));
+        Game.CatchGoodie();
         Assert.Equal(1, PlayerPrefs.GetInt(GoodiesList.m_Goodies.Find(g => g.m_nNumObtained == 1).m_szName));
     }
 }
