@@ -11,6 +11,7 @@ namespace GameLogic
     {
 		public static List<Goodie> m_Goodies;
 		public static float m_fTotalPercent;
+		private static System.Random m_Random = new System.Random();
 
         public GoodiesList()
         {
@@ -99,10 +100,8 @@ namespace GameLogic
 		/// </summary>
 		public static Goodie GetRandomGoodie()
 		{
-			// A new Random per call is seeded from the clock, so calls close together can give the
-			// same value.
-			System.Random random = new System.Random();
-			double randVal = random.NextDouble () * m_fTotalPercent;
+			// One Random serves every draw, so draws close together do not share a clock seed.
+			double randVal = m_Random.NextDouble () * m_fTotalPercent;
 			double counter = 0;
 			
 			for (int i = 0; i < m_Goodies.Count; i++) {
