@@ -613,9 +613,12 @@ namespace GameLogic
         public void CleanupGameState()
         {
             UnityEngine.Object.Destroy(m_Player);
-            // Only the AudioSource component is destroyed here; the GameObject created for it in
-            // Init is not destroyed.
-            UnityEngine.Object.Destroy(m_AudioSource);
+            // The GameObject created for the AudioSource in Init goes with it; after the pause
+            // menu's Main Menu this runs again on Exit, when the source is already gone.
+            if (m_AudioSource != null)
+            {
+                UnityEngine.Object.Destroy(m_AudioSource.gameObject);
+            }
             foreach(UnityEngine.GameObject i in m_Spikes)
             {
                 UnityEngine.Object.Destroy(i);
