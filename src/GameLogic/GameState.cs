@@ -408,9 +408,9 @@ namespace GameLogic
                         {
                             UnityEngine.Advertisements.ShowOptions options = new UnityEngine.Advertisements.ShowOptions();
                             options.pause = true;
-                            // The callback may run after this frame, so m_bAdShown can still be
-                            // false on the following frames and Show is called again each frame
-                            // until a result other than Failed arrives.
+                            // The ad is asked for once a run: the callback may come frames later
+                            // or report Failed, and Show is not called again meanwhile.
+                            m_bAdShown = true;
                             options.resultCallback = (UnityEngine.Advertisements.ShowResult result) =>
                             {
                                 if (!(result.ToString() == "Failed"))
