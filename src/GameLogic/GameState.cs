@@ -538,8 +538,8 @@ namespace GameLogic
                         UnityEngine.AudioSource.PlayClipAtPoint(m_DamageTaken, UnityEngine.Vector3.zero);
                     m_fDamageFlashTimeLeft = m_fDamageFlashTimeSet;
 
-                    // Several spikes can hit in the same frame after lives reach zero; each still
-                    // removes a life and repeats the death steps.
+                    // The death steps run once: the first hit that takes the last life ends this
+                    // frame's collisions.
                     if (m_PlayerScript.m_nNumLives <= 0)
                     {
                         if (SpikeStrikeGlobals.m_bIsSoundMuted == false)
@@ -568,6 +568,9 @@ namespace GameLogic
                          {
                              UnityEngine.Object.Destroy(m_CurrentGoodieBox);
                          }
+                         // The destroys take effect at the end of the frame, so a heart or box
+                         // touched in this frame would still be picked up after death.
+                         return;
                     }
                 }
             }
