@@ -56,7 +56,7 @@ namespace GameLogic
             m_Back = (UnityEngine.Texture)UnityEngine.Resources.Load("back");
             m_Left = (UnityEngine.Texture)UnityEngine.Resources.Load("Left");
             m_Right = (UnityEngine.Texture)UnityEngine.Resources.Load("Right");
-            m_Font = (UnityEngine.Font)UnityEngine.Resources.Load("Akashi") as UnityEngine.Font;
+            m_Font = (UnityEngine.Font)UnityEngine.Resources.Load("Akashi");
             m_Pause = (UnityEngine.Texture)UnityEngine.Resources.Load("pause");
             m_Play = (UnityEngine.Texture)UnityEngine.Resources.Load("play");
 
@@ -92,7 +92,7 @@ namespace GameLogic
             m_nSpikesSinceLastGoodieDrop = 0;
             m_nNumSpikesPerHealthDrop = 10;
             m_nSpikesSinceLastHealthDrop = 0;
-            m_Player = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Player") as UnityEngine.GameObject);
+            m_Player = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Player"));
             m_AudioSource = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("GameAudioSource"))).audio;
             m_SpikeTemplate = (UnityEngine.GameObject)UnityEngine.Resources.Load("Spike");
             m_PickUpHealthTemplate = (UnityEngine.GameObject)UnityEngine.Resources.Load("HeartPickup");
@@ -116,7 +116,7 @@ namespace GameLogic
                  rScorePos.y = UnityEngine.Screen.width / 80f;
                  UnityEngine.GUIStyle style = new UnityEngine.GUIStyle();
                  style.font = m_Font;
-                 style.fontSize = (int)(UnityEngine.Screen.height / 8);
+                 style.fontSize = UnityEngine.Screen.height / 8;
                  UnityEngine.GUI.Label(rScorePos, m_nScore + "", style);
                  m_LifeGUI.OnGUI();
 
@@ -142,7 +142,7 @@ namespace GameLogic
                      }
                      UnityEngine.GUIStyle GoodiesbuttonStyle = new UnityEngine.GUIStyle();
                      GoodiesbuttonStyle.font = m_Font;
-                     GoodiesbuttonStyle.fontSize = (int)(UnityEngine.Screen.height / 8);
+                     GoodiesbuttonStyle.fontSize = UnityEngine.Screen.height / 8;
 
                      UnityEngine.Vector2 vGoodies = GoodiesbuttonStyle.CalcSize(new UnityEngine.GUIContent("Main Menu"));
                      UnityEngine.Rect GoodiesButtonPos = new UnityEngine.Rect();
@@ -183,7 +183,7 @@ namespace GameLogic
             {
                 UnityEngine.GUIStyle messageStyle = new UnityEngine.GUIStyle();
                 messageStyle.font = (UnityEngine.Font)UnityEngine.Resources.Load("Akashi");
-                messageStyle.fontSize = (int)(UnityEngine.Screen.height / 11);
+                messageStyle.fontSize = UnityEngine.Screen.height / 11;
                 string szMessage;
                 // Only a count above one takes the plural; the viewer is reached only with at
                 // least one collected goodie.
@@ -234,7 +234,7 @@ namespace GameLogic
 
                 UnityEngine.GUIStyle nameStyle = new UnityEngine.GUIStyle();
                 nameStyle.font = (UnityEngine.Font)UnityEngine.Resources.Load("Akashi");
-                nameStyle.fontSize = (int)(UnityEngine.Screen.height / 11);
+                nameStyle.fontSize = UnityEngine.Screen.height / 11;
                 UnityEngine.Vector2 vNameSize = nameStyle.CalcSize(new UnityEngine.GUIContent(m_CollectedGoodies[m_nCurrentGoodie].m_szName));
 
                 UnityEngine.Rect rNamePosition = new UnityEngine.Rect();
@@ -254,7 +254,7 @@ namespace GameLogic
 
                 UnityEngine.GUIStyle OKButtonStyle = new UnityEngine.GUIStyle();
                 OKButtonStyle.font = m_Font;
-                OKButtonStyle.fontSize = (int)(UnityEngine.Screen.height / 8);
+                OKButtonStyle.fontSize = UnityEngine.Screen.height / 8;
 
                 UnityEngine.Vector2 vAgainSize = OKButtonStyle.CalcSize(new UnityEngine.GUIContent("Back"));
                 UnityEngine.Rect AgainButtonPos = new UnityEngine.Rect();
@@ -272,7 +272,7 @@ namespace GameLogic
 
                 UnityEngine.GUIStyle scoreBonusMessageStyle = new UnityEngine.GUIStyle();
                 scoreBonusMessageStyle.font = m_Font;
-                scoreBonusMessageStyle.fontSize = (int)(UnityEngine.Screen.height / 10);
+                scoreBonusMessageStyle.fontSize = UnityEngine.Screen.height / 10;
                 UnityEngine.Vector2 vScoreBonusMessage;
                 if (m_nScore > m_nPreviousHighScore)
                 {
@@ -295,7 +295,7 @@ namespace GameLogic
                 }
                 UnityEngine.GUIStyle scoreStyle = new UnityEngine.GUIStyle();
                 scoreStyle.font = m_Font;
-                scoreStyle.fontSize = (int)(UnityEngine.Screen.height / 8);
+                scoreStyle.fontSize = UnityEngine.Screen.height / 8;
                 UnityEngine.Vector2 vScore = scoreStyle.CalcSize(new UnityEngine.GUIContent(m_nScore + ""));
                 UnityEngine.Rect rScorePos = new UnityEngine.Rect();
                 rScorePos.x = (UnityEngine.Screen.width - vScore.x) / 2.0f;
@@ -305,7 +305,7 @@ namespace GameLogic
 
                 UnityEngine.GUIStyle againButtonStyle = new UnityEngine.GUIStyle();
                 againButtonStyle.font = m_Font;
-                againButtonStyle.fontSize = (int)(UnityEngine.Screen.height / 8);
+                againButtonStyle.fontSize = UnityEngine.Screen.height / 8;
 
                 UnityEngine.Vector2 vAgainSize = againButtonStyle.CalcSize(new UnityEngine.GUIContent("Again"));
                 UnityEngine.Rect rAgainButtonPos = new UnityEngine.Rect();
@@ -323,7 +323,7 @@ namespace GameLogic
 
                 UnityEngine.GUIStyle GoodiesbuttonStyle = new UnityEngine.GUIStyle();
                 GoodiesbuttonStyle.font = m_Font;
-                GoodiesbuttonStyle.fontSize = (int)(UnityEngine.Screen.height / 8);
+                GoodiesbuttonStyle.fontSize = UnityEngine.Screen.height / 8;
 
                 UnityEngine.Vector2 vGoodies = GoodiesbuttonStyle.CalcSize(new UnityEngine.GUIContent("Main Menu"));
                 UnityEngine.Rect GoodiesButtonPos = new UnityEngine.Rect();
@@ -413,13 +413,13 @@ namespace GameLogic
                             m_bAdShown = true;
                             options.resultCallback = (UnityEngine.Advertisements.ShowResult result) =>
                             {
-                                if (!(result.ToString() == "Failed"))
+                                if (result != UnityEngine.Advertisements.ShowResult.Failed)
                                 {
                                     m_bAdShown = true;
                                 }
 
                             };
-                            UnityEngine.Advertisements.Advertisement.Show((string)null, options);
+                            UnityEngine.Advertisements.Advertisement.Show(null, options);
                         }
                         // The end menu is set in the same frame the ad is requested, so it is
                         // already showing when the ad closes.
