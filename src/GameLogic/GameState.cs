@@ -140,17 +140,17 @@ namespace GameLogic
                          if (SpikeStrikeGlobals.m_bIsSoundMuted == false)
                              m_AudioSource.Play();
                      }
-                     UnityEngine.GUIStyle GoodiesbuttonStyle = new UnityEngine.GUIStyle();
-                     GoodiesbuttonStyle.font = m_Font;
-                     GoodiesbuttonStyle.fontSize = UnityEngine.Screen.height / 8;
+                     UnityEngine.GUIStyle MainMenuButtonStyle = new UnityEngine.GUIStyle();
+                     MainMenuButtonStyle.font = m_Font;
+                     MainMenuButtonStyle.fontSize = UnityEngine.Screen.height / 8;
 
-                     UnityEngine.Vector2 vGoodies = GoodiesbuttonStyle.CalcSize(new UnityEngine.GUIContent("Main Menu"));
-                     UnityEngine.Rect GoodiesButtonPos = new UnityEngine.Rect();
-                     GoodiesButtonPos.x = (UnityEngine.Screen.width - vGoodies.x) / 2.0f;
-                     GoodiesButtonPos.y = (UnityEngine.Screen.height - vGoodies.y) / 2.0f;
-                     GoodiesButtonPos.width = vGoodies.x;
-                     GoodiesButtonPos.height = vGoodies.y;
-                     if (UnityEngine.GUI.Button(GoodiesButtonPos, "Main Menu", GoodiesbuttonStyle))
+                     UnityEngine.Vector2 vMainMenu = MainMenuButtonStyle.CalcSize(new UnityEngine.GUIContent("Main Menu"));
+                     UnityEngine.Rect MainMenuButtonPos = new UnityEngine.Rect();
+                     MainMenuButtonPos.x = (UnityEngine.Screen.width - vMainMenu.x) / 2.0f;
+                     MainMenuButtonPos.y = (UnityEngine.Screen.height - vMainMenu.y) / 2.0f;
+                     MainMenuButtonPos.width = vMainMenu.x;
+                     MainMenuButtonPos.height = vMainMenu.y;
+                     if (UnityEngine.GUI.Button(MainMenuButtonPos, "Main Menu", MainMenuButtonStyle))
                      {
                          // Leaving from the pause menu saves the high score and tears down the run
                          // immediately, before the state switch is returned.
@@ -165,13 +165,13 @@ namespace GameLogic
                  // fades to zero over 0.3 seconds.
                  if (m_fDamageFlashTimeLeft > 0.0f)
                  {
-                     UnityEngine.Rect srcRect = new UnityEngine.Rect(-SpikeStrikeGlobals.m_fScreenWidthUnits / 2, -SpikeStrikeGlobals.m_fScreenHeightUnits / 2,
+                     UnityEngine.Rect screenRect = new UnityEngine.Rect(-SpikeStrikeGlobals.m_fScreenWidthUnits / 2, -SpikeStrikeGlobals.m_fScreenHeightUnits / 2,
                          SpikeStrikeGlobals.m_fScreenWidthUnits, SpikeStrikeGlobals.m_fScreenHeightUnits);
                      UnityEngine.Rect sourceRect = new UnityEngine.Rect(0.0f, 0.0f, 1, 1);
 
-                     UnityEngine.Color iTemp = new UnityEngine.Color(1.0f, 1.0f, 1.0f, m_fDamageFlashTimeLeft);
-                     UnityEngine.Graphics.DrawTexture(srcRect, m_DamageFlash,
-                      sourceRect, 0, 0, 0, 0, iTemp);
+                     UnityEngine.Color flashColor = new UnityEngine.Color(1.0f, 1.0f, 1.0f, m_fDamageFlashTimeLeft);
+                     UnityEngine.Graphics.DrawTexture(screenRect, m_DamageFlash,
+                      sourceRect, 0, 0, 0, 0, flashColor);
                  }
 
 
@@ -252,17 +252,17 @@ namespace GameLogic
                 UnityEngine.GUI.DrawTexture(rTexPosition, m_CollectedGoodies[m_nCurrentGoodie].m_Texture);
 
 
-                UnityEngine.GUIStyle OKButtonStyle = new UnityEngine.GUIStyle();
-                OKButtonStyle.font = m_Font;
-                OKButtonStyle.fontSize = UnityEngine.Screen.height / 8;
+                UnityEngine.GUIStyle BackButtonStyle = new UnityEngine.GUIStyle();
+                BackButtonStyle.font = m_Font;
+                BackButtonStyle.fontSize = UnityEngine.Screen.height / 8;
 
-                UnityEngine.Vector2 vAgainSize = OKButtonStyle.CalcSize(new UnityEngine.GUIContent("Back"));
-                UnityEngine.Rect AgainButtonPos = new UnityEngine.Rect();
-                AgainButtonPos.x = (UnityEngine.Screen.width - vAgainSize.x) / 2.0f;
-                AgainButtonPos.y = rTexPosition.y + rTexPosition.height + UnityEngine.Screen.height / 10f;
-                AgainButtonPos.width = vAgainSize.x;
-                AgainButtonPos.height = vAgainSize.y;
-                if (UnityEngine.GUI.Button(AgainButtonPos, "Back", OKButtonStyle))
+                UnityEngine.Vector2 vBackSize = BackButtonStyle.CalcSize(new UnityEngine.GUIContent("Back"));
+                UnityEngine.Rect BackButtonPos = new UnityEngine.Rect();
+                BackButtonPos.x = (UnityEngine.Screen.width - vBackSize.x) / 2.0f;
+                BackButtonPos.y = rTexPosition.y + rTexPosition.height + UnityEngine.Screen.height / 10f;
+                BackButtonPos.width = vBackSize.x;
+                BackButtonPos.height = vBackSize.y;
+                if (UnityEngine.GUI.Button(BackButtonPos, "Back", BackButtonStyle))
                 {
                     m_bIsShowingGoodies = false;
                 }
@@ -321,17 +321,17 @@ namespace GameLogic
                     Init();
                 }
 
-                UnityEngine.GUIStyle GoodiesbuttonStyle = new UnityEngine.GUIStyle();
-                GoodiesbuttonStyle.font = m_Font;
-                GoodiesbuttonStyle.fontSize = UnityEngine.Screen.height / 8;
+                UnityEngine.GUIStyle MainMenuButtonStyle = new UnityEngine.GUIStyle();
+                MainMenuButtonStyle.font = m_Font;
+                MainMenuButtonStyle.fontSize = UnityEngine.Screen.height / 8;
 
-                UnityEngine.Vector2 vGoodies = GoodiesbuttonStyle.CalcSize(new UnityEngine.GUIContent("Main Menu"));
-                UnityEngine.Rect GoodiesButtonPos = new UnityEngine.Rect();
-                GoodiesButtonPos.x = (UnityEngine.Screen.width - vGoodies.x) / 2.0f;
-                GoodiesButtonPos.y = rAgainButtonPos.y + UnityEngine.Screen.height / 8f + UnityEngine.Screen.height / 20f;
-                GoodiesButtonPos.width = vGoodies.x;
-                GoodiesButtonPos.height = vGoodies.y;
-                if (UnityEngine.GUI.Button(GoodiesButtonPos, "Main Menu", GoodiesbuttonStyle))
+                UnityEngine.Vector2 vMainMenu = MainMenuButtonStyle.CalcSize(new UnityEngine.GUIContent("Main Menu"));
+                UnityEngine.Rect MainMenuButtonPos = new UnityEngine.Rect();
+                MainMenuButtonPos.x = (UnityEngine.Screen.width - vMainMenu.x) / 2.0f;
+                MainMenuButtonPos.y = rAgainButtonPos.y + UnityEngine.Screen.height / 8f + UnityEngine.Screen.height / 20f;
+                MainMenuButtonPos.width = vMainMenu.x;
+                MainMenuButtonPos.height = vMainMenu.y;
+                if (UnityEngine.GUI.Button(MainMenuButtonPos, "Main Menu", MainMenuButtonStyle))
                 {
                     m_ReturnState = StateTypes.MenuState;
                 }
@@ -622,9 +622,9 @@ namespace GameLogic
             {
                 UnityEngine.Object.Destroy(m_AudioSource.gameObject);
             }
-            foreach(UnityEngine.GameObject i in m_Spikes)
+            foreach(UnityEngine.GameObject spike in m_Spikes)
             {
-                UnityEngine.Object.Destroy(i);
+                UnityEngine.Object.Destroy(spike);
             }
             if (m_PickUpHealth != null)
             {
