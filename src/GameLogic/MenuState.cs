@@ -92,13 +92,12 @@ namespace GameLogic
             PlayStyle.fontSize = (int)(Screen.height / 8.0f);
 
             Vector2 Sizes = PlayStyle.CalcSize(new GUIContent("PLAY"));
-            Rect iRect;
-            iRect = new Rect();
-            iRect.x = Screen.width / 20.0f;
-            iRect.y = Screen.height * 0.40f;
-            iRect.width = Sizes.x;
-            iRect.height = Sizes.y;
-            if (GUI.Button(iRect, "PLAY", PlayStyle))
+            Rect PlayRect = new Rect();
+            PlayRect.x = Screen.width / 20.0f;
+            PlayRect.y = Screen.height * 0.40f;
+            PlayRect.width = Sizes.x;
+            PlayRect.height = Sizes.y;
+            if (GUI.Button(PlayRect, "PLAY", PlayStyle))
             {
                 // Menu music is stopped before switching so it does not keep playing into
                 // gameplay.
@@ -116,7 +115,7 @@ namespace GameLogic
             HowToPlayRect.x = Screen.width * 0.5f - Sizes.x / 2.0f;
             // Menu entries stack vertically. Each one starts where the previous one ends, from 40%
             // of the height downward, and moves further right each time.
-            HowToPlayRect.y = iRect.y + iRect.height;
+            HowToPlayRect.y = PlayRect.y + PlayRect.height;
             HowToPlayRect.width = Sizes.x;
             HowToPlayRect.height = Sizes.y;
 

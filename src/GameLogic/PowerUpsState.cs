@@ -64,31 +64,28 @@ namespace GameLogic
 
             // The rows sit at 20%, 40% and 60% of the screen height. Each row is an icon 1/8 of
             // the height square, then the cost, then a spike icon, then Buy.
-            Rect PowerUpButton;
-            PowerUpButton = new Rect();
-            PowerUpButton.x = Screen.width / 10.0f;
-            PowerUpButton.y = Screen.height * 0.2f;
-            PowerUpButton.width = Screen.height / 8.0f;
-            PowerUpButton.height = Screen.height / 8.0f;
-            GUI.DrawTexture(PowerUpButton, (Texture)Resources.Load("PowerUps/Heart"));
+            Rect PowerUpIconRect = new Rect();
+            PowerUpIconRect.x = Screen.width / 10.0f;
+            PowerUpIconRect.y = Screen.height * 0.2f;
+            PowerUpIconRect.width = Screen.height / 8.0f;
+            PowerUpIconRect.height = Screen.height / 8.0f;
+            GUI.DrawTexture(PowerUpIconRect, (Texture)Resources.Load("PowerUps/Heart"));
             // Only the first row shows the number in inventory. This label has zero width and
             // height, so with the default clipping off the text still draws from its top-left
             // corner.
-            GUI.Label(new Rect { x = PowerUpButton.x + PowerUpButton.width + (Screen.width / 40.0f), y = Screen.height * 0.2f }, PowerUpsList.m_PowerUps[0].m_nNumInInventory.ToString(), PowerUpNameStyle);
+            GUI.Label(new Rect { x = PowerUpIconRect.x + PowerUpIconRect.width + (Screen.width / 40.0f), y = Screen.height * 0.2f }, PowerUpsList.m_PowerUps[0].m_nNumInInventory.ToString(), PowerUpNameStyle);
 
             // The cost width is measured so the spike icon sits right after the number, whatever
             // its digit count.
             Vector2 CostSize = PowerUpCostStyle.CalcSize(new GUIContent(PowerUpsList.m_PowerUps[0].m_nCost.ToString()));
-            Rect CostRect;
-            CostRect = new Rect();
-            CostRect.x = PowerUpButton.x + PowerUpButton.width + (Screen.width / 7.0f);
+            Rect CostRect = new Rect();
+            CostRect.x = PowerUpIconRect.x + PowerUpIconRect.width + (Screen.width / 7.0f);
             CostRect.y = Screen.height * 0.2f;
             // Width and height stay 0 here, which relies on unclipped drawing as with the
             // inventory label.
             GUI.Label(CostRect, PowerUpsList.m_PowerUps[0].m_nCost.ToString(), PowerUpCostStyle);
 
-            Rect SpikeIconRect;
-            SpikeIconRect = new Rect();
+            Rect SpikeIconRect = new Rect();
             SpikeIconRect.x = CostRect.x + CostSize.x + (Screen.width / 80.0f);
             SpikeIconRect.y = Screen.height * 0.2f;
             // Same 1:4 spike icon proportions as the currency icon, but scaled to the row height
@@ -98,8 +95,7 @@ namespace GameLogic
             GUI.DrawTexture(SpikeIconRect, m_Spike);
 
             Vector2 BuySize = PowerUpCostStyle.CalcSize(new GUIContent("Buy"));
-            Rect BuyRect;
-            BuyRect = new Rect();
+            Rect BuyRect = new Rect();
             BuyRect.x = SpikeIconRect.x + SpikeIconRect.width + (Screen.width / 10.0f);
             BuyRect.y = Screen.height * 0.2f;
             BuyRect.width = BuySize.x;
@@ -114,16 +110,16 @@ namespace GameLogic
 
             // Second row, at 40% of the height. It indexes PowerUpsList.m_PowerUps[1], so that
             // list needs at least three entries for this screen.
-            PowerUpButton = new Rect();
-            PowerUpButton.x = Screen.width / 10.0f;
-            PowerUpButton.y = Screen.height * 0.4f;
-            PowerUpButton.width = Screen.height / 8.0f;
-            PowerUpButton.height = Screen.height / 8.0f;
-            GUI.DrawTexture(PowerUpButton, (Texture)Resources.Load("PowerUps/Shield"));
+            PowerUpIconRect = new Rect();
+            PowerUpIconRect.x = Screen.width / 10.0f;
+            PowerUpIconRect.y = Screen.height * 0.4f;
+            PowerUpIconRect.width = Screen.height / 8.0f;
+            PowerUpIconRect.height = Screen.height / 8.0f;
+            GUI.DrawTexture(PowerUpIconRect, (Texture)Resources.Load("PowerUps/Shield"));
 
             CostSize = PowerUpCostStyle.CalcSize(new GUIContent(PowerUpsList.m_PowerUps[1].m_nCost.ToString()));
             CostRect = new Rect();
-            CostRect.x = PowerUpButton.x + PowerUpButton.width + (Screen.width / 7.0f);
+            CostRect.x = PowerUpIconRect.x + PowerUpIconRect.width + (Screen.width / 7.0f);
             CostRect.y = Screen.height * 0.4f;
             GUI.Label(CostRect, PowerUpsList.m_PowerUps[1].m_nCost.ToString(), PowerUpCostStyle);
 
@@ -147,16 +143,16 @@ namespace GameLogic
 
             // Third row, at 60% of the height, using m_PowerUps[2]. Fewer than three power-ups
             // makes this index throw during OnGUI.
-            PowerUpButton = new Rect();
-            PowerUpButton.x = Screen.width / 10.0f;
-            PowerUpButton.y = Screen.height * 0.6f;
-            PowerUpButton.width = Screen.height / 8.0f;
-            PowerUpButton.height = Screen.height / 8.0f;
-            GUI.DrawTexture(PowerUpButton, (Texture)Resources.Load("PowerUps/Bomb"));
+            PowerUpIconRect = new Rect();
+            PowerUpIconRect.x = Screen.width / 10.0f;
+            PowerUpIconRect.y = Screen.height * 0.6f;
+            PowerUpIconRect.width = Screen.height / 8.0f;
+            PowerUpIconRect.height = Screen.height / 8.0f;
+            GUI.DrawTexture(PowerUpIconRect, (Texture)Resources.Load("PowerUps/Bomb"));
 
             CostSize = PowerUpCostStyle.CalcSize(new GUIContent(PowerUpsList.m_PowerUps[2].m_nCost.ToString()));
             CostRect = new Rect();
-            CostRect.x = PowerUpButton.x + PowerUpButton.width + (Screen.width / 7.0f);
+            CostRect.x = PowerUpIconRect.x + PowerUpIconRect.width + (Screen.width / 7.0f);
             CostRect.y = Screen.height * 0.6f;
             GUI.Label(CostRect, PowerUpsList.m_PowerUps[2].m_nCost.ToString(), PowerUpCostStyle);
 

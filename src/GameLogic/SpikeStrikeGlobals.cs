@@ -42,8 +42,7 @@ namespace GameLogic
 		/// </summary>
 		public static Vector2 ScreenPixelsToWorldUnits (float fX, float fY)
 		{
-			Vector2 v;
-			v = new Vector2();
+			Vector2 v = new Vector2();
 			v.x = fX / Screen.width * m_fScreenWidthUnits - m_fScreenWidthUnits / 2.0f;
 			v.y = (fY / Screen.height * m_fScreenHeightUnits - m_fScreenHeightUnits / 2.0f) * -1.0f;
 			return v;
